@@ -341,7 +341,7 @@ void ShowWZ(int count){
 
 	void ShowXGTeXiao(){
 		GameObject xgPrefab = (GameObject)Resources.Load ("Animal/XG");
-		xgPrefab.GetComponent<XGTeXiao>().init(xgAnimal.id.ToString());
+		xgPrefab.GetComponent<Boom>().init(xgAnimal.id.ToString());
 		Vector3 tempPos =  xgAnimal.transform.position;
 		GameObject go = Instantiate (xgPrefab, tempPos, Quaternion.identity) as GameObject;
 		iTween.scaleTo(go,0.2f,0.15f,new Vector3(0,0,0));

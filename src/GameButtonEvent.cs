@@ -5,7 +5,7 @@ public class GameButtonEvent : ButtonEvent {
 	public Image m_Mask;
 	public GameObject m_PauseScreen;
 	public Image m_NoSound;
-	Audio audio;
+	DelAudio audio;
 
 	void Awake(){
 		
@@ -50,7 +50,7 @@ public class GameButtonEvent : ButtonEvent {
 	/// </summary>
 	public void SetSoundPlay(){
 		m_NoSound.enabled = !m_NoSound.enabled;
-		audio = GameObject.Find ("BgSound").GetComponent<Audio> ();
+		audio = GameObject.Find ("BgSound").GetComponent<DelAudio> ();
 		if(!m_NoSound.enabled){
 			audio.PlaySound ();
 			BeginScene.IsPlay = true;

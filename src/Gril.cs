@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Gril : MonoBehaviour {
+	public void HitGW(){
+		GetComponent<Animator>().Play(0);
+	}
+}

@@ -1,0 +1,2 @@
+public class Num2 : Num {
+}
