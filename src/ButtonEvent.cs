@@ -3,7 +3,7 @@ using UnityEngine;
 public class ButtonEvent : MonoBehaviour 
 {
     string xmlUrl = "http://203.0.113.10/Download/animalsquare/iosurl.xml";
-    private string url;
+    private string url = GameData.url;
     // Use this for initialization
     void Start()
     {
@@ -25,6 +25,8 @@ public class ButtonEvent : MonoBehaviour
         {
             Application.LoadLevel("Learn");
             GameData.Level = 0;
+            PlayerPrefs.SetInt("IsFrist", 1);
+            PlayerPrefs.Save();
         }
         else
         {
@@ -37,7 +39,6 @@ public class ButtonEvent : MonoBehaviour
     {
         GameData.M++;
         Debug.Log("更多游戏," + url);
-        // url is never assigned in this class, so this opens whatever value it holds.
         Application.OpenURL(url);
     }
 

@@ -66,6 +66,7 @@ public class Game : MonoBehaviour {
 		delSound = this.GetComponent<AudioSource>();
 		DelAnimals = new ArrayList();
 		score = GameData.score;
+		GameData.State = 1;
 		ScoreNum.SetOldScore(score);
 		ScoreNum.SetText2(GameData.score.ToString());
 		isWin = false;
