@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,6 +11,9 @@ using Object = UnityEngine.Object;
 public abstract class Play : IDisposable
 {
 	static readonly TextWriter console = Console.Out;
+	static readonly (FieldInfo, object)[] statics = new[] { typeof(GameData), typeof(BeginScene) }
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Select(f => (f, f.GetValue(null))).ToArray();
 	protected readonly string prefs = Path.GetTempFileName();
 	protected readonly StringWriter output = new StringWriter();
 
@@ -22,11 +26,18 @@ public abstract class Play : IDisposable
 	{
 		File.Delete(prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
-		typeof(GameData).TypeInitializer.Invoke(null, null);
-		typeof(BeginScene).TypeInitializer.Invoke(null, null);
+		Restart();
+		Console.SetOut(output);
+	}
+
+	// As a new run of the program: the game's statics as at launch, no objects, the saved
+	// preferences read anew.
+	protected static void Restart()
+	{
+		foreach (var (field, value) in statics)
+			field.SetValue(null, value);
 		Player.Reset();
 		UnityEngine.Random.InitState(1);
-		Console.SetOut(output);
 	}
 
 	public void Dispose()
