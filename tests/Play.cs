@@ -57,6 +57,12 @@ public abstract class Play : IDisposable
 	{
 		GameData.Level = level;
 		Launch("Game");
+		return Ready();
+	}
+
+	// The board of the scene just loaded, once it has dropped in.
+	protected static Game Ready()
+	{
 		Program.Wait(4.2f);
 		return Object.FindObjectsOfType<Game>()[0];
 	}
