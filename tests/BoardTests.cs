@@ -69,6 +69,7 @@ public class BoardTests : Play
 		Wait(2.5f);
 		Assert.Equal(20, game.GetScore());
 		Assert.True(Shown("SaveMe"));
+		Assert.DoesNotContain(Object.FindObjectsOfType<Animal>(), a => a.id != 6);
 		Assert.Equal("Game", Player.Scene);
 	}
 
