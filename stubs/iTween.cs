@@ -41,7 +41,7 @@ public class iTween : MonoBehaviour
 		Add(target, "fade", time, delay, easing, new Vector3(alpha, 0), null, false);
 	}
 
-	static iTween Add(GameObject target, string kind, float time, float delay, EasingType easing, Vector3 to, Vector3[] path, bool relative)
+	static void Add(GameObject target, string kind, float time, float delay, EasingType easing, Vector3 to, Vector3[] path, bool relative)
 	{
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
@@ -52,7 +52,6 @@ public class iTween : MonoBehaviour
 		t.path = path;
 		t.relative = relative;
 		t.Run(0);
-		return t;
 	}
 
 	void Update()
