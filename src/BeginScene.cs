@@ -184,7 +184,8 @@ public class BeginScene : MonoBehaviour
                 GameData.YHCount += 2;
                 break;
         }
-        GameData.LoginDay++;
+        // After the last reward slot the week starts again at day 1.
+        GameData.LoginDay = GameData.LoginDay % m_LQS.Length + 1;
         PlayerPrefs.SetInt("LoginDay", GameData.LoginDay);
         PlayerPrefs.SetInt("CZCount", GameData.CZCount);
         PlayerPrefs.SetInt("SLCount", GameData.SLCount);

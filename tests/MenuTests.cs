@@ -53,6 +53,14 @@ public class MenuTests : Play
 		int sandglasses = GameData.SLCount;
 		Press("Btn_Claim");
 		Assert.Equal((sandglasses + 2).ToString(), Saved("SLCount"));
+
+		PlayerPrefs.SetInt("LoginDay", 7);
+		PlayerPrefs.SetString("DayString", DateTime.Now.AddDays(-1).ToString("d"));
+		PlayerPrefs.Save();
+		Restart();
+		Launch();
+		Press("Btn_Claim");
+		Assert.Equal("1", Saved("LoginDay"));
 	}
 
 	[Fact]
