@@ -55,6 +55,10 @@ public class BeginScene : MonoBehaviour
             PlayerPrefs.SetInt("SLCount", 3);
             PlayerPrefs.SetInt("SXCount", 2);
             PlayerPrefs.SetInt("YHCount", 2);
+            GameData.CZCount = 2;
+            GameData.SLCount = 3;
+            GameData.SXCount = 2;
+            GameData.YHCount = 2;
 
             GameData.maxScore = 0;
             PlayerPrefs.Save();

@@ -12,6 +12,7 @@ public class MenuTests : Play
 		Assert.NotEmpty(Saved("UID"));
 		Assert.Equal(new[] { "2", "3", "2", "2", "1" }, new[] { Saved("CZCount"), Saved("SLCount"), Saved("SXCount"), Saved("YHCount"), Saved("LoginDay") });
 		Assert.True(Shown("LoginPage"));
+		Assert.Equal(3, GameData.SLCount);
 
 		PlayerPrefs.SetInt("CZCount", 7);
 		PlayerPrefs.SetInt("MaxScore", 900);
