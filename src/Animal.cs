@@ -131,6 +131,9 @@ public class Animal : MonoBehaviour {
         GameObject go2 = Instantiate(boomeffect, pos2,Quaternion.identity) as GameObject;
         if(id!=7){
             go2.GetComponent<Boom>().init(id.ToString(),7);
+        }else{
+            // Id 7 has no frames to load, so its effect ends on its first frame.
+            go2.GetComponent<Boom>().init(id.ToString(),0);
         }
     }
 

@@ -144,6 +144,12 @@ public class BoardTests : Play
 		Assert.Empty(Object.FindObjectsOfType<BlockSP>());
 		Assert.Empty(Object.FindObjectsOfType<Boom>());
 		Assert.Empty(Object.FindObjectsOfType<Num7>());
+
+		Tile(4, 0).id = 7;
+		Press("Btn_Hammer");
+		Tap(4, 0);
+		Wait(0.3f);
+		Assert.Empty(Object.FindObjectsOfType<Boom>());
 	}
 
 	[Fact]
