@@ -503,6 +503,8 @@ void ShowWZ(int count){
 		// With many leftovers the next step waits until their staggered removal (0.1 s each) is
 		// done.
 		float dd = Count > 18 ? Count * 0.1f : 1.7f;
+		// Taps stay blocked until the level is over, so the bonus is given once.
+		isMove = true;
 		this.Invoke ("NextLevel",dd);
 	}
 
@@ -529,7 +531,7 @@ void ShowWZ(int count){
 	/// </summary>
 	public void CZAnimal(){
 		if (czDel) {
-			GameData.DJCZ++;
+			GameData.DJCZ--;
 			czDel = false;
 			GameData.CZCount++;
 			gameScreen.SetHammer(false);
@@ -537,6 +539,7 @@ void ShowWZ(int count){
 			return;
 		} else if (IsChange) {
 			GameData.YHCount++;
+			GameData.DJQH--;
 			IsChange=false;
 			gameScreen.SetChange(false);
 		}
