@@ -74,7 +74,7 @@ public class Animal : MonoBehaviour {
             iTween.moveTo(s, 0.5f, 0, new Vector3(-0.2f ,3.2f   , 0));
             iTween.fadeTo(s, 0.3f, 0.2f, 0);
             Destroy(s,1f);
-            ScoreNum.SetText2("+"+score);
+            ScoreNum.SetText("+"+score);
         }
 
         // Destroy waits delTime (0.3s), longer than the 0.1s shrink and the 0.05s boom delay, so

@@ -119,7 +119,7 @@ public class BeginScene : MonoBehaviour
         //关卡模式清零
         GameData.score = 0;
         GameData.Level = 1;
-        MaxScore.SetText2(GameData.maxScore.ToString());
+        MaxScore.SetText(GameData.maxScore.ToString());
         ShowLogin();
     }
 

@@ -68,7 +68,7 @@ public class Game : MonoBehaviour {
 		score = GameData.score;
 		GameData.State = 1;
 		ScoreNum.SetOldScore(score);
-		ScoreNum.SetText2(GameData.score.ToString());
+		ScoreNum.SetText(GameData.score.ToString());
 		isWin = false;
 		SetNums ();
 		// Refreshes the power-up counters a second time after half a second, once the Num2 widgets
@@ -80,8 +80,8 @@ public class Game : MonoBehaviour {
 		maxW = 10;
 		maxH = 10;
 		LevelMB = GetLevelCount(GameData.Level);
-		MaxScoreNum.SetText3(GameData.maxScore.ToString());
-		TargetNum.SetText3(LevelMB.ToString());
+		MaxScoreNum.SetText(GameData.maxScore.ToString());
+		TargetNum.SetText(LevelMB.ToString());
 		Txt_Level.text = "Level "+GameData.Level;
 		Txt_Score.text="Score "+LevelMB;
 		iTween.moveTo(Txt_Level.gameObject,0.5f,0,new Vector3(0,60));
@@ -714,10 +714,10 @@ void ShowWZ(int count){
 	/// Shows X for an exhausted power-up and saves all four counts to PlayerPrefs.
 	/// </summary>
 	public void SetNums(){
-		HammerNum.SetText2 (GameData.CZCount != 0 ? GameData.CZCount.ToString () : "X");
-		HourglassNum.SetText2 (GameData.SLCount != 0 ? GameData.SLCount.ToString () : "X");
-		RefreshNum.SetText2 (GameData.SXCount != 0 ? GameData.SXCount.ToString () : "X");
-		ChangeNum.SetText2 (GameData.YHCount != 0 ? GameData.YHCount.ToString () : "X");
+		HammerNum.SetText (GameData.CZCount != 0 ? GameData.CZCount.ToString () : "X");
+		HourglassNum.SetText (GameData.SLCount != 0 ? GameData.SLCount.ToString () : "X");
+		RefreshNum.SetText (GameData.SXCount != 0 ? GameData.SXCount.ToString () : "X");
+		ChangeNum.SetText (GameData.YHCount != 0 ? GameData.YHCount.ToString () : "X");
 		PlayerPrefs.SetInt ("CZCount", GameData.CZCount);
 		PlayerPrefs.SetInt ("SLCount", GameData.SLCount);
 		PlayerPrefs.SetInt ("SXCount", GameData.SXCount);

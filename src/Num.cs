@@ -14,7 +14,7 @@ public class Num : MonoBehaviour {
 		oldScore = s;
 	}
 
-	public void SetText2(string s){
+	public void SetText(string s){
 		GetComponent<Text>().text = s;
 	}
 
@@ -29,7 +29,7 @@ public class Num : MonoBehaviour {
 		}
 		countTime += Time.deltaTime;
 		float p = countTime < 0.5f ? countTime / 0.5f : 1;
-		SetText2 (((int)(oldScore + (newScore - oldScore) * p)).ToString ());
+		SetText (((int)(oldScore + (newScore - oldScore) * p)).ToString ());
 		if (p >= 1) {
 			oldScore = newScore;
 		}
