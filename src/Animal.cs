@@ -12,7 +12,7 @@ public class Animal : MonoBehaviour {
     protected Sprite bkSprite;
 
     protected bool isPlay;
-    GameObject FGObejct;
+    GameObject FGObject;
 
     SpriteRenderer m_sprite;
 
@@ -42,7 +42,7 @@ public class Animal : MonoBehaviour {
     }
 
     //延迟删除 单位为S
-    public void DelMySlef(float time=0){       
+    public void DelMySelf(float time=0){       
         Invoke("DelThis",time);
     }
 
@@ -102,8 +102,8 @@ public class Animal : MonoBehaviour {
             GameObject go = Instantiate(Block, pos,Quaternion.identity) as GameObject;
             go.GetComponent<BlockSP>().init(id);
             // Shard scale falls in [1.2, 3.5).
-            float RandSale = 1.2f+Random.value*2.3f;
-            Vector3 thisScale = new Vector3(  RandSale , RandSale ,RandSale);   
+            float RandScale = 1.2f+Random.value*2.3f;
+            Vector3 thisScale = new Vector3(  RandScale , RandScale ,RandScale);   
             go.transform.localScale  =thisScale;
 
 

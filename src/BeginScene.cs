@@ -16,7 +16,7 @@ public class BeginScene : MonoBehaviour
     public Image m_NoSound;
     public MyIAP myIAP;
     public GameObject Setting;
-    private bool isFrist = false;
+    private bool isFirst = false;
     public Image[] m_LQS;
     private GameObject saveData;
     public GameObject LoginPage;
@@ -89,7 +89,7 @@ public class BeginScene : MonoBehaviour
         if (!PlayerPrefs.HasKey("DayString"))
         {
             GameData.DayCount = 3;
-            isFrist = true;
+            isFirst = true;
             PlayerPrefs.SetString("DayString", System.DateTime.Now.ToString("d"));
             GameData.LoginDay = 1;
             PlayerPrefs.SetInt("LoginDay",GameData.LoginDay);
@@ -138,7 +138,7 @@ public class BeginScene : MonoBehaviour
         // Shows the reward page when the saved date is at least one whole day old, or on first
         // launch. Parse reads the short date format written by ToString("d"), so both depend on
         // the same culture.
-        if ((System.DateTime.Now - System.DateTime.Parse(GameData.DayString)).Days > 0 || isFrist)
+        if ((System.DateTime.Now - System.DateTime.Parse(GameData.DayString)).Days > 0 || isFirst)
         {
             oldDayString = GameData.DayString;
             Debug.Log("新的一天：" + GameData.LoginDay);

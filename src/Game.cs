@@ -386,7 +386,7 @@ void ShowWZ(int count){
 	/// empty cell in the top row so the column stays full.
 	/// </summary>
 	void DelAnimal(Animal animal,float time){
-		animal.DelMySlef (time);
+		animal.DelMySelf (time);
 		// Created at row maxH and moved to maxH-1 after the tiles above have moved down.
 		Animal m_a = CreateAnimal (animal.ax,maxH,0);
 		m_a.ay -=1;
@@ -473,7 +473,7 @@ void ShowWZ(int count){
 			for (int j = maxH - 1; j >= 0; j--) {
 
 				if(GetAnimal(i,j).id != 6) {
-					GetAnimal (i, j).DelMySlef (Count*0.1f);
+					GetAnimal (i, j).DelMySelf (Count*0.1f);
 					Count += 1;
 				}
 			}

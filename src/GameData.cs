@@ -14,7 +14,7 @@ public class GameData : MonoBehaviour {
 	public static int MaxLevel = 1;
 	public static string url = "https://play.google.com/store/apps/details?id=com.example.tilegame";
 	public static bool IsAD = false;
-	public static bool IsIntenet = true;
+	public static bool IsInternet = true;
 	public static string OldData = string.Empty;
 	public static string APPID = "s6";
 	public static string UID = string.Empty;
