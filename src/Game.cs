@@ -229,21 +229,21 @@ public class Game : MonoBehaviour {
 void ShowWZ(int count){
 	Img_BC.gameObject.SetActive (false);
 	Img_TB.gameObject.SetActive (false);
-		UnityEngine.UI.Image waWui = Img_BC;
+		UnityEngine.UI.Image image = Img_BC;
 		if (count == -1) {
-			waWui =Img_SL;;
+			image =Img_SL;;
 			Img_SL.gameObject.SetActive (true);
 		} else {
 			if (count == 3) {
 				Img_BC.gameObject.SetActive(true);
 			} else if (count > 3) {
-				waWui = Img_TB;
+				image = Img_TB;
 				Img_TB.gameObject.SetActive (true);
 			}	
 		}
 
 
-	waWui.GetComponent<Animator>().Play(0);
+	image.GetComponent<Animator>().Play(0);
 }
 
 	void  SetScore(){
@@ -288,9 +288,9 @@ void ShowWZ(int count){
 		for (int i = 0; i < maxW*maxH; i++) {
 			// Random.value can return 1.0, giving animalMaxIndex+1, which the clamp below brings
 			// back to animalMaxIndex.
-			int minIndex = (int)(1+Random.value*animalMaxIndex);
-			if (minIndex > animalMaxIndex) {
-				minIndex = animalMaxIndex;
+			int newId = (int)(1+Random.value*animalMaxIndex);
+			if (newId > animalMaxIndex) {
+				newId = animalMaxIndex;
 			}
 			animalPrefab = (GameObject)Resources.Load ("Animal/Animal");
 			int x = i%maxW;
@@ -302,7 +302,7 @@ void ShowWZ(int count){
 			Vector3 tempPos = new Vector3(pos.x,i*0.1f+6,10);
 			GameObject go = (GameObject) Instantiate (animalPrefab, tempPos, Quaternion.identity);
 			Animal animal = go.GetComponent ("Animal") as Animal;
-			animal.id = minIndex;
+			animal.id = newId;
 			animal.init ();
 			animal.transform.parent = this.transform;
 			animal.ax = x;
@@ -326,13 +326,13 @@ void ShowWZ(int count){
 		mPos = Camera.allCameras[0].ScreenToWorldPoint(mPos);
 		// Adding 0.5 before flooring rounds to the nearest column, since tile positions mark tile
 		// centres.
-		int maxIndex_x = (int)Mathf.Floor ((mPos.x - mw)/animalWidth+0.5f);
-		int maxIndex_y = (int)Mathf.Floor ((mPos.y - mh)/animalWidth+0.5f);
-		result = new Vector2 (maxIndex_x,maxIndex_y);
+		int index_x = (int)Mathf.Floor ((mPos.x - mw)/animalWidth+0.5f);
+		int index_y = (int)Mathf.Floor ((mPos.y - mh)/animalWidth+0.5f);
+		result = new Vector2 (index_x,index_y);
 		return result;
 	}
 
-	void MoveAnimal3(Animal an,float time){
+	void MoveAnimal(Animal an,float time){
 		Vector3 tempPos = new Vector3(0,0,11);
 		tempPos.x = an.ax*animalWidth+mw;
 		tempPos.y = an.ay*animalWidth+mh;
@@ -358,16 +358,16 @@ void ShowWZ(int count){
 	/// </summary>
 	Animal CreateAnimal(int ax,int ay,int value = 0){
 		Animal animal;
-        int minIndex = (int)(1 + Random.value * animalMaxIndex);
-        if (minIndex > animalMaxIndex)
+        int newId = (int)(1 + Random.value * animalMaxIndex);
+        if (newId > animalMaxIndex)
         {
-            minIndex = animalMaxIndex;
+            newId = animalMaxIndex;
         }
         if (value > 0)
         {
-            minIndex = 6;
+            newId = 6;
         }
-        minIndex = 6;
+        newId = 6;
         animalPrefab = (GameObject)Resources.Load("Animal/Animal");
         Vector3 tempPos = new Vector3(ax * animalWidth + mw, ay * animalWidth + mh, 11);
         GameObject go = (GameObject)Instantiate(animalPrefab, tempPos, Quaternion.identity);
@@ -395,11 +395,11 @@ void ShowWZ(int count){
 			m_animal.ay -= 1;
 			animals [m_animal.ax, m_animal.ay] = m_animal;
 			m_animal.gameObject.name = "" + m_animal.ax + m_animal.ay;
-			MoveAnimal3(m_animal,time);
+			MoveAnimal(m_animal,time);
 		}
 		animals [m_a.ax,m_a.ay] = m_a;
 		m_a.gameObject.name = "" + m_a.ax + m_a.ay;
-		MoveAnimal3(m_a,time);
+		MoveAnimal(m_a,time);
 	}
 
 	/// <summary>
@@ -437,7 +437,7 @@ void ShowWZ(int count){
 				Animal a = animals[i,j];
 				animals [a.ax, a.ay] = a;
 				a.gameObject.name = "" + a.ax + a.ay;
-				MoveAnimal3(a,0);
+				MoveAnimal(a,0);
 			}
 		}
 		maxW -= ddCount;
@@ -666,7 +666,7 @@ void ShowWZ(int count){
 				allAnimal.Add (GetAnimal(i,j));
 			}
 		}
-		ArrayListSort (allAnimal);
+		ArrayListShuffle (allAnimal);
 		int mj = 0;
 		for (int i = 0; i < maxW; i++) {
 			for (int j = 0; j < maxH; j++) {
@@ -686,14 +686,14 @@ void ShowWZ(int count){
 	/// Shuffles by swapping each slot with a random one; swaps touching an empty cell are skipped
 	/// so empty cells keep their places.
 	/// </summary>
-	void ArrayListSort(ArrayList allAnimal){
+	void ArrayListShuffle(ArrayList allAnimal){
 		int c = allAnimal.Count;
 		for (int i = 0; i < c; i++) {
 			int sj = Random.Range (0, c);
-			ArraySort (allAnimal, i, sj);
+			ArraySwap (allAnimal, i, sj);
 		}
 	}
-	void ArraySort(ArrayList allAnimal,int i,int j){
+	void ArraySwap(ArrayList allAnimal,int i,int j){
 		Animal my = (Animal)allAnimal [i];
 		Animal jj = (Animal)allAnimal [j];
 		if (my.id == 6 || jj.id == 6) {
