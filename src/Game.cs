@@ -231,7 +231,7 @@ void ShowWZ(int count){
 	Img_TB.gameObject.SetActive (false);
 		UnityEngine.UI.Image image = Img_BC;
 		if (count == -1) {
-			image =Img_SL;;
+			image =Img_SL;
 			Img_SL.gameObject.SetActive (true);
 		} else {
 			if (count == 3) {
@@ -321,15 +321,13 @@ void ShowWZ(int count){
 	}
 
 	Vector2 GetClickPoint(){
-		Vector2 result;
 		Vector3 mPos = Input.mousePosition;
 		mPos = Camera.allCameras[0].ScreenToWorldPoint(mPos);
 		// Adding 0.5 before flooring rounds to the nearest column, since tile positions mark tile
 		// centres.
 		int index_x = (int)Mathf.Floor ((mPos.x - mw)/animalWidth+0.5f);
 		int index_y = (int)Mathf.Floor ((mPos.y - mh)/animalWidth+0.5f);
-		result = new Vector2 (index_x,index_y);
-		return result;
+		return new Vector2 (index_x,index_y);
 	}
 
 	void MoveAnimal(Animal an,float time){
@@ -699,7 +697,7 @@ void ShowWZ(int count){
 		if (my.id == 6 || jj.id == 6) {
 			return;
 		}
-		var temp = allAnimal [i] as UnityEngine.Object;
+		var temp = allAnimal [i];
 		allAnimal [i] = allAnimal [j];
 		allAnimal [j] = temp;
 	}
