@@ -22,7 +22,7 @@ public class BeginScene : MonoBehaviour
     public GameObject LoginPage;
     public Num5 MaxScore;
     public Image[] GWS;
-    private bool loopCount = false;
+    private bool loopDown = false;
 
     private string oldDayString = string.Empty;
     // Use this for initialization
@@ -226,11 +226,11 @@ public class BeginScene : MonoBehaviour
     void loop1()
     {
         Vector3 v = new Vector3(0, 0.1f, 0);
-        // loop1, loop2 and loop3 share loopCount, so each call flips the direction used by the
+        // loop1, loop2 and loop3 share loopDown, so each call flips the direction used by the
         // next one, whichever loop runs it.
-        if(loopCount)
+        if(loopDown)
             v = new Vector3(0, -0.1f, 0);
-        loopCount = !loopCount;
+        loopDown = !loopDown;
         iTween.moveBy(GWS[0].gameObject, 2f, 0f, v);
         // Reschedules itself every 2 seconds while the object stays alive.
         Invoke("loop1",2);
@@ -238,18 +238,18 @@ public class BeginScene : MonoBehaviour
     void loop2()
     {
         Vector3 v = new Vector3(0, 0.1f, 0);
-        if(loopCount)
+        if(loopDown)
             v = new Vector3(0, -0.1f, 0);
-        loopCount = !loopCount;
+        loopDown = !loopDown;
         iTween.moveBy(GWS[1].gameObject, 2f, 0f, v);
         Invoke("loop2",2);
     }
     void loop3()
     {
         Vector3 v = new Vector3(0, 0.1f, 0);
-        if(loopCount)
+        if(loopDown)
             v = new Vector3(0, -0.1f, 0);
-        loopCount = !loopCount;
+        loopDown = !loopDown;
         iTween.moveBy(GWS[2].gameObject, 2f, 0f, v);
         Invoke("loop3",2);
     }

@@ -704,8 +704,8 @@ void ShowWZ(int count){
 
 	void PlayAddSound(){
 		Vector3 p = new Vector3 (0,0,0);
-		GameObject xgPrefab = (GameObject) Instantiate (addSoundPrefab, p, Quaternion.identity);
-		Destroy (xgPrefab,1);
+		GameObject addSound = (GameObject) Instantiate (addSoundPrefab, p, Quaternion.identity);
+		Destroy (addSound,1);
 	}
 
 	/// <summary>
